@@ -292,6 +292,45 @@ public partial class SpawnController : MonoBehaviour
         var _waveTemp = currentWave;
         FullReset(delay);
         currentWave = _waveTemp;
+        user.WaveReset();
+    }
+
+    public virtual void FullReset(float delay)
+    {
+        // currentWave is set first, as Start picks it, since RemoveSpawned reads
+        // waveArray[currentWave] and after the final wave it stands past the last defined wave.
+        if (startOnWave <= 0 || startOnWave > highestWave) currentWave = 0;
+        else currentWave = (startOnWave - 1);
+        waveState = waveStates.beforeFirst;
+        waveStartEnabled = false;
+        // Spawns are reset first, so no EnemyDeath hook runs, and none of them counts as a kill.
+        var spawns = (TagSpawned[])FindObjectsOfType(typeof(TagSpawned)) as TagSpawned[];
+        var l = 0;
+        for (l = 0; l < spawns.Length; l++)
+        {
+            spawns[l].ResetDone();
+            spawns[l].RemoveWithoutKilling();
+            UnityEngine.Object.Destroy(spawns[l].gameObject);
+        }
+        var i = 0;
+        for (i = 0; i < highestWave; i++)
+        {
+            var j = 0;
+            for (j = 0; j < allSpawners.GetLength(0); j++)
+            {
+                waveArray[i].spawnerWaveArray[j].ResetWave();
+            }
+            waveArray[i].objectiveCompleted = false;
+        }
+        enemiesKilled = 0;
+        // A timed start queues the first wave delay seconds from now; a triggered start waits for
+        // TriggerWave.
+        if (waveStartType == waveStartTypes.timed)
+        {
+            TriggerWave();
+            waveStartTime = (Time.time + delay);
+        }
+        user.FullReset();
     }
 
     public virtual void AddSpawned(GameObject GO)
@@ -368,6 +407,18 @@ public partial class SpawnController : MonoBehaviour
         highestWave--;
         waveArray[highestWave] = null;
         ResetWaveNames();
+    }
+
+    public virtual void ResetWaveNames()
+    {
+        waveNames.Clear();
+        var i = 0;
+        for (i = 0; i < highestWave; i++)
+        {
+            waveNames.Add(waveArray[i].waveName);
+        }
+        // The final wave is judged by this array's length, so it holds the defined waves only.
+        waveNamesBuiltin = waveNames.ToBuiltin(typeof(String)) as String[];
     }
 
     public virtual void SynchSpawners()

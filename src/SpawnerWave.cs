@@ -37,6 +37,7 @@ public class SpawnerWave : ScriptableObject
 		doneSpawning = false;	
 		nextSpawnTime = 0;
 		spawnCount = 0;
+		singleSpawnerKilled = false;
 	}
 	public virtual void OnStartWave ()
 	{
