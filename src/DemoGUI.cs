@@ -62,9 +62,7 @@ public class DemoGUI : MonoBehaviour
                     // Rounded to whole seconds, so the countdown can read 0 or a negative value
                     // briefly before Update starts the wave.
                     _waveTemp = Mathf.RoundToInt((spawnController.waveStartTime - Time.time));
-                    // Always shows the name of array entry 0, even when Start chose a later
-                    // starting wave.
-                    GUILayout.Label(spawnController.waveArray[0].waveName + " Starting in " + _waveTemp);
+                    GUILayout.Label(wave + " Starting in " + _waveTemp);
                 }
                 break;
             case waveStates.finishedLast:

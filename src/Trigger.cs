@@ -4,11 +4,7 @@ using UnityEngine;
 [Serializable]
 public class Trigger : MonoBehaviour
 {
-    /// <summary>
-    /// Lower-case onCollisionEnter is not Unity's OnCollisionEnter message, so only explicit calls
-    /// reach it.
-    /// </summary>
-    public virtual void onCollisionEnter(Collision other)
+    public virtual void OnCollisionEnter(Collision other)
     {
         if (other.gameObject.tag == "Player") Debug.Log ("Goal Scored");
     }
