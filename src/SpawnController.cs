@@ -101,21 +101,21 @@ public partial class SpawnController : MonoBehaviour
         waveArray[currentWave].timeTaken = (Time.time - waveArray[currentWave].timeStart);
         waveArray[currentWave].killedInWave = enemiesKilled - killedAtStart;
         user.WaveCompleted();
-        // The final wave is judged by the length of the name array, not by highestWave.
-        if (currentWave == (waveNamesBuiltin.GetLength(0) - 1))
-        {
-            user.FinalWaveComplete();
-            waveState = waveStates.finishedLast;
-        }
-        else
-        {
-            user.WavePassed();
-            waveState = waveStates.betweenWaves;
-        }
         // A wave without an extra objective was marked complete in StartWave; otherwise
         // CompleteObjective must be called first.
         if (waveArray[currentWave].objectiveCompleted)
         {
+            // The final wave is judged by the length of the name array, not by highestWave.
+            if (currentWave == (waveNamesBuiltin.GetLength(0) - 1))
+            {
+                user.FinalWaveComplete();
+                waveState = waveStates.finishedLast;
+            }
+            else
+            {
+                user.WavePassed();
+                waveState = waveStates.betweenWaves;
+            }
             spawns = (TagSpawned[])FindObjectsOfType(typeof(TagSpawned)) as TagSpawned[];
             var l = 0;
             TagSpawned[] f = spawns;
@@ -141,8 +141,6 @@ public partial class SpawnController : MonoBehaviour
         }
         else
         {
-            // The earlier state change is overwritten with failed after the user callbacks have
-            // already run.
             FailWave();
         }
     }
@@ -235,8 +233,8 @@ public partial class SpawnController : MonoBehaviour
                 break;
             }
         }
-        // An unknown name leaves the target null, and this line then throws.
-        if (_targetwaveArrayValue.spawnType == spawnTypes.triggered) _targetwaveArrayValue.SpawnNext();
+        // An unknown name leaves the target null and is ignored.
+        if (_targetwaveArrayValue != null && _targetwaveArrayValue.spawnType == spawnTypes.triggered) _targetwaveArrayValue.SpawnNext();
     }
 
     public virtual void StartWave()

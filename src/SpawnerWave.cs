@@ -84,9 +84,9 @@ public class SpawnerWave : ScriptableObject
 				
 		if(!finite)
 		{
-			// When over the infinite cap nothing spawns and spawnCount stays put, so the same
+			// At the infinite cap nothing spawns and spawnCount stays put, so the same
 			// entry is retried.
-			if(spawnController.enemiesRemainingInfinite.length <= UserSpawn.MaxEnemiesInfinite)
+			if(spawnController.enemiesRemainingInfinite.length < UserSpawn.MaxEnemiesInfinite)
 			{
 				e.infinite=true;
 				spawnController.allSpawners[thisSpawner].SendMessage("Spawn",e);
@@ -113,8 +113,8 @@ public class SpawnerWave : ScriptableObject
 				else
 				{
 					spawnCount=0;
-					// A single-type loop restarts at once unless the game is between waves.
-					if(spawnType==spawnTypes.single && spawnController.waveState!=waveStates.betweenWaves)
+					// A single-type loop with enemies restarts at once unless the game is between waves.
+					if(spawnType==spawnTypes.single && spawnController.waveState!=waveStates.betweenWaves && lastEnemy > 0)
 						SpawnNext();
 				}
 			}

@@ -94,6 +94,14 @@ public class WaveTests
 		Assert.Empty(Play.Live("Runner(Clone)"));
 		Frames.Run(0.2f);
 		Assert.Single(Play.Live("Runner(Clone)"));
+		// An endless single spawner with no enemies spawns nothing and lets the wave run.
+		var controller = Play.From(2);
+		controller.waveArray[1].spawnerWaveArray[0].enemyListEditor[0] = null;
+		controller.waveArray[1].spawnerWaveArray[0].finite = false;
+		Demo.Do("press Trigger Wave 2");
+		Frames.Run(3.1f);
+		Assert.Equal(waveStates.inWave, controller.waveState);
+		Assert.Empty(Play.Live("Runner(Clone)"));
 	}
 
 	[Fact]
@@ -103,10 +111,10 @@ public class WaveTests
 		controller.waveArray[1].spawnerWaveArray[1].spawnEvery = 0.1f;
 		Demo.Do("press Trigger Wave 2");
 		Frames.Run(6);
-		Assert.Equal(UserSpawn.MaxEnemiesInfinite + 1, Play.Live("Walker(Clone)").Length);
+		Assert.Equal(UserSpawn.MaxEnemiesInfinite, Play.Live("Walker(Clone)").Length);
 		Play.Click("Walker(Clone)", 1);
 		Frames.Run(0.2f);
-		Assert.Equal(UserSpawn.MaxEnemiesInfinite + 1, Play.Live("Walker(Clone)").Length);
+		Assert.Equal(UserSpawn.MaxEnemiesInfinite, Play.Live("Walker(Clone)").Length);
 	}
 
 	[Fact]
@@ -158,11 +166,25 @@ public class WaveTests
 	{
 		var controller = Play.From(1);
 		controller.waveArray[0].spawnerWaveArray[0].enemyCountEditor[0] = 4;
+		var hooks = (PassCounter)controller.gameObject.AddComponent(typeof(PassCounter));
+		controller.user = hooks;
 		Demo.Do("press Trigger Wave 1");
 		Demo.Do("wait 8");
 		Play.Click("Walker(Clone)", 4);
 		Demo.Do("wait 0.1");
 		Assert.Contains("Failed Wave : Wave 1", Frames.gui);
+		Assert.Equal(0, hooks.passed);
+	}
+
+	// A game's hooks that count the waves passed.
+	class PassCounter : UserSpawn
+	{
+		public int passed;
+
+		public override void WavePassed()
+		{
+			passed++;
+		}
 	}
 
 	[Fact]
