@@ -33,7 +33,7 @@ public static class Demo
 		var effects = (SpawnEffects)spawnerA.AddComponent(typeof(SpawnEffects));
 		effects.p = (ParticleEmitter)spawnerA.AddComponent(typeof(ParticleEmitter));
 		var button = new GameObject("Button");
-		((ab)button.AddComponent(typeof(ab))).connectedSpawner = spawnerB;
+		((SpawnButton)button.AddComponent(typeof(SpawnButton))).connectedSpawner = spawnerB;
 
 		var walker = Frames.Prefab("Walker");
 		walker.AddComponent(typeof(Move));

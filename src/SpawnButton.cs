@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public class ab : MonoBehaviour
+public class SpawnButton : MonoBehaviour
 {
     public GameObject connectedSpawner;
     /// <summary>
