@@ -9,7 +9,7 @@ public class DemoGUI : MonoBehaviour
     public string message;
     public string wave;
     /// <summary>
-    /// Starts far off-screen, and nothing shown moves it, so this rect is never drawn here.
+    /// Starts far off-screen, and nothing moves it, so this rect is never drawn.
     /// </summary>
     public Rect infoWindow = new Rect(5000, 5000, 120, 120);
 
@@ -29,14 +29,14 @@ public class DemoGUI : MonoBehaviour
         GameObject cont;
         // Requires exactly one object tagged SpawnController; if none is found, cont is null and
         // GetComponent throws.
-        cont = (GameObject)GameObject.FindWithTag("SpawnController");
+        cont = GameObject.FindWithTag("SpawnController");
         spawnController = cont.GetComponent(typeof(SpawnController)) as SpawnController;
         r = new Rect(10, 10, 250, 200);
     }
 
     public virtual void OnGUI()
     {
-        var _waveTemp = default(int);
+        var secondsToStart = 0;
         GUILayout.BeginArea(r);
         GUILayout.Label("Wave Spawner Demo");
         GUILayout.Label("Waves Defined : " + spawnController.highestWave);
@@ -61,8 +61,8 @@ public class DemoGUI : MonoBehaviour
                 {
                     // Rounded to whole seconds, so the countdown can read 0 or a negative value
                     // briefly before Update starts the wave.
-                    _waveTemp = Mathf.RoundToInt((spawnController.waveStartTime - Time.time));
-                    GUILayout.Label(wave + " Starting in " + _waveTemp);
+                    secondsToStart = Mathf.RoundToInt((spawnController.waveStartTime - Time.time));
+                    GUILayout.Label(wave + " Starting in " + secondsToStart);
                 }
                 break;
             case waveStates.finishedLast:
@@ -97,8 +97,8 @@ public class DemoGUI : MonoBehaviour
                 GUILayout.Label("Between Waves");
                 if (spawnController.waveStartEnabled)
                 {
-                    _waveTemp = Mathf.RoundToInt((spawnController.waveStartTime - Time.time));
-                    GUILayout.Label(wave + " Starting in " + _waveTemp);
+                    secondsToStart = Mathf.RoundToInt((spawnController.waveStartTime - Time.time));
+                    GUILayout.Label(wave + " Starting in " + secondsToStart);
                 }
                 else if (spawnController.betweenWaveType == betweenWaveTypes.triggered)
                 {

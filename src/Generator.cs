@@ -20,7 +20,7 @@ public class Generator : MonoBehaviour
     public virtual void Awake()
     {
         GameObject cont;
-        cont = (GameObject)GameObject.FindWithTag("SpawnController");
+        cont = GameObject.FindWithTag("SpawnController");
         s = cont.GetComponent(typeof(SpawnController)) as SpawnController;
         health = maxHealth;
     }

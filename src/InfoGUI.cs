@@ -10,7 +10,7 @@ public class InfoGUI : MonoBehaviour
     public virtual void Awake()
     {
         GameObject cont;
-        cont = (GameObject)GameObject.FindWithTag("SpawnController");
+        cont = GameObject.FindWithTag("SpawnController");
         spawnController = cont.GetComponent(typeof(SpawnController)) as SpawnController;
     }
 
@@ -19,7 +19,7 @@ public class InfoGUI : MonoBehaviour
         GUIStyle skin;
         // This edits the shared "box" style from the current skin, so word wrap also applies to
         // every other box.
-        skin = (GUIStyle)"box";
+        skin = "box";
         skin.wordWrap = true;
         if (spawnController.waveState == waveStates.betweenWaves || spawnController.waveState == waveStates.beforeFirst)
         {

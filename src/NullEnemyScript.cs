@@ -7,7 +7,6 @@ public class NullEnemyScript : MonoBehaviour
     public virtual void Start()
     {
         TagSpawned tag;
-        tag = null;
         tag = this.gameObject.GetComponent("TagSpawned") as TagSpawned;
         // Removes the enemy from the controller lists without counting a kill, then destroys it.
         tag.RemoveWithoutKilling();

@@ -6,7 +6,7 @@ public class SpawnButton : MonoBehaviour
 {
     public GameObject connectedSpawner;
     /// <summary>
-    /// resetTime and nextClickableTime are not read by the code shown here.
+    /// resetTime and nextClickableTime are not read by this script.
     /// </summary>
     public float resetTime;
     private SpawnController spawnController;
@@ -15,8 +15,8 @@ public class SpawnButton : MonoBehaviour
     public virtual void Awake()
     {
         GameObject cont;
-        cont = (GameObject)GameObject.FindWithTag("SpawnController");
-        spawnController = (SpawnController)cont.GetComponent(typeof(SpawnController)) as SpawnController;
+        cont = GameObject.FindWithTag("SpawnController");
+        spawnController = cont.GetComponent(typeof(SpawnController)) as SpawnController;
     }
     public virtual void Clicked()
     {

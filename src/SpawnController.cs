@@ -57,7 +57,7 @@ public partial class SpawnController : MonoBehaviour
 
     public virtual void Awake()
     {
-        user = (UserSpawn)this.gameObject.GetComponent("UserSpawn") as UserSpawn;
+        user = this.gameObject.GetComponent("UserSpawn") as UserSpawn;
         accessController = this;
     }
 
@@ -77,12 +77,12 @@ public partial class SpawnController : MonoBehaviour
             currentWave = (startOnWave - 1);
         }
         waveState = waveStates.beforeFirst;
-        var i = default(int);
+        var i = 0;
         // Every defined wave must have a SpawnerWave for each spawner, or this throws on a null
         // entry.
         for (i = 0; i < highestWave; i++)
         {
-            var j = default(int);
+            var j = 0;
             for (j = 0; j < allSpawners.GetLength(0); j++)
             {
                 waveArray[i].spawnerWaveArray[j].spawnController = this;
@@ -94,7 +94,6 @@ public partial class SpawnController : MonoBehaviour
 
     public virtual void EndWave()
     {
-        const bool straggle = true;
         TagSpawned[] spawns;
         // Results are stored before currentWave is advanced, so the display reads them at
         // currentWave - 1.
@@ -116,23 +115,22 @@ public partial class SpawnController : MonoBehaviour
                 user.WavePassed();
                 waveState = waveStates.betweenWaves;
             }
-            spawns = (TagSpawned[])FindObjectsOfType(typeof(TagSpawned)) as TagSpawned[];
+            spawns = FindObjectsOfType(typeof(TagSpawned)) as TagSpawned[];
             var l = 0;
-            TagSpawned[] f = spawns;
-            for (var _valueTemp1 = f.Length; l < _valueTemp1; l++)
+            for (l = 0; l < spawns.Length; l++)
             {
                 // Stragglers survive only in timed waves that allow them; in any other wave
                 // leftover spawns are killed and destroyed.
-                if (waveArray[currentWave].allowStragglers == straggle && waveArray[currentWave].waveType == waveTypes.timed)
+                if (waveArray[currentWave].allowStragglers && waveArray[currentWave].waveType == waveTypes.timed)
                 {
                     // This removes every TagSpawned in the scene, not only the ones from this
                     // wave.
-                    f[l].RemoveWithoutKilling();
+                    spawns[l].RemoveWithoutKilling();
                 }
                 else
                 {
-                    f[l].Die();
-                    UnityEngine.Object.Destroy(f[l].gameObject);
+                    spawns[l].Die();
+                    UnityEngine.Object.Destroy(spawns[l].gameObject);
                 }
             }
             // currentWave is advanced only on success, so WaveReset after a failure replays the
@@ -224,17 +222,17 @@ public partial class SpawnController : MonoBehaviour
     public virtual void TriggerSpawnByName(String spawnerName)
     {
         var i = 0;
-        var _targetwaveArrayValue = default(SpawnerWave);
+        var target = default(SpawnerWave);
         for (; i < spawnerNamesBuiltin.GetLength(0); i++)
         {
             if (spawnerName == spawnerNamesBuiltin[i])
             {
-                _targetwaveArrayValue = waveArray[currentWave].spawnerWaveArray[i];
+                target = waveArray[currentWave].spawnerWaveArray[i];
                 break;
             }
         }
         // An unknown name leaves the target null and is ignored.
-        if (_targetwaveArrayValue != null && _targetwaveArrayValue.spawnType == spawnTypes.triggered) _targetwaveArrayValue.SpawnNext();
+        if (target != null && target.spawnType == spawnTypes.triggered) target.SpawnNext();
     }
 
     public virtual void StartWave()
@@ -287,9 +285,9 @@ public partial class SpawnController : MonoBehaviour
     {
         // The current wave is saved because FullReset changes currentWave and would otherwise lose
         // it.
-        var _waveTemp = currentWave;
+        var savedWave = currentWave;
         FullReset(delay);
-        currentWave = _waveTemp;
+        currentWave = savedWave;
         user.WaveReset();
     }
 
@@ -302,7 +300,7 @@ public partial class SpawnController : MonoBehaviour
         waveState = waveStates.beforeFirst;
         waveStartEnabled = false;
         // Spawns are reset first, so no EnemyDeath hook runs, and none of them counts as a kill.
-        var spawns = (TagSpawned[])FindObjectsOfType(typeof(TagSpawned)) as TagSpawned[];
+        var spawns = FindObjectsOfType(typeof(TagSpawned)) as TagSpawned[];
         var l = 0;
         for (l = 0; l < spawns.Length; l++)
         {
@@ -421,21 +419,21 @@ public partial class SpawnController : MonoBehaviour
 
     public virtual void SynchSpawners()
     {
-        var a = new Array();
-        var aNum = 0;
+        var spawners = new Array();
+        var nextId = 0;
         var tempSpawnWavesArray = new Array();
         if (allSpawners.Length == 0)
         {
         }
         else
         {
-            var _typeTempo = default(int);
-            for (_typeTempo = 0; _typeTempo < waveArray.Length; _typeTempo++)
+            var w = 0;
+            for (w = 0; w < waveArray.Length; w++)
             {
-                aNum = 0;
+                nextId = 0;
                 // Stops at the first empty wave slot, so waves must fill the array from index 0
                 // with no gaps.
-                if (waveArray[_typeTempo])
+                if (waveArray[w])
                 {
                     tempSpawnWavesArray.Clear();
                     var i = 0;
@@ -445,14 +443,14 @@ public partial class SpawnController : MonoBehaviour
                         // remaining ids are packed down from 0.
                         if (allSpawners[i])
                         {
-                            tempSpawnWavesArray.Add(waveArray[_typeTempo].spawnerWaveArray[i]);
-                            (tempSpawnWavesArray[aNum] as SpawnerWave).user = this.gameObject.GetComponent("UserSpawn") as UserSpawn;
-                            (tempSpawnWavesArray[aNum] as SpawnerWave).thisSpawner = aNum;
-                            (allSpawners[i].GetComponent(typeof(Spawner)) as Spawner).id = aNum;
-                            aNum++;
+                            tempSpawnWavesArray.Add(waveArray[w].spawnerWaveArray[i]);
+                            (tempSpawnWavesArray[nextId] as SpawnerWave).user = this.gameObject.GetComponent("UserSpawn") as UserSpawn;
+                            (tempSpawnWavesArray[nextId] as SpawnerWave).thisSpawner = nextId;
+                            (allSpawners[i].GetComponent(typeof(Spawner)) as Spawner).id = nextId;
+                            nextId++;
                         }
                     }
-                    waveArray[_typeTempo].spawnerWaveArray = tempSpawnWavesArray.ToBuiltin(typeof(SpawnerWave)) as SpawnerWave[];
+                    waveArray[w].spawnerWaveArray = tempSpawnWavesArray.ToBuiltin(typeof(SpawnerWave)) as SpawnerWave[];
                 }
                 else
                 {
@@ -464,39 +462,39 @@ public partial class SpawnController : MonoBehaviour
             {
                 if (allSpawners[j])
                 {
-                    a.Add(allSpawners[j]);
+                    spawners.Add(allSpawners[j]);
                 }
             }
         }
         var newOnes = GameObject.FindGameObjectsWithTag("Spawner");
         // New spawners get ids after the surviving ones; for example, 3 surviving spawners make
         // the next new one id 3.
-        aNum = a.length;
+        nextId = spawners.length;
         var n = 0;
         for (n = 0; n < newOnes.Length; n++)
         {
             // An id of -1 is the constructor default and marks a spawner not yet registered.
             if ((newOnes[n].GetComponent(typeof(Spawner)) as Spawner).id == -1)
             {
-                (newOnes[n].GetComponent(typeof(Spawner)) as Spawner).id = aNum;
-                a.Add(newOnes[n]);
+                (newOnes[n].GetComponent(typeof(Spawner)) as Spawner).id = nextId;
+                spawners.Add(newOnes[n]);
                 var i = 0;
                 // Only waves below highestWave gain an entry for the new spawner.
                 for (i = 0; i < highestWave; i++)
                 {
                     tempSpawnWavesArray = new Array((IEnumerable)waveArray[i].spawnerWaveArray);
                     var spawnerWave = (ScriptableObject.CreateInstance(typeof(SpawnerWave)) as SpawnerWave);
-                    spawnerWave.thisSpawner = aNum;
+                    spawnerWave.thisSpawner = nextId;
                     spawnerWave.spawnController = this;
                     spawnerWave.user = this.gameObject.GetComponent("UserSpawn") as UserSpawn;
                     tempSpawnWavesArray.Add(spawnerWave);
                     waveArray[i].spawnerWaveArray = tempSpawnWavesArray.ToBuiltin(typeof(SpawnerWave)) as SpawnerWave[];
                 }
-                aNum++;
+                nextId++;
             }
         }
         allSpawnerNames.Clear();
-        allSpawners = a.ToBuiltin(typeof(GameObject)) as GameObject[];
+        allSpawners = spawners.ToBuiltin(typeof(GameObject)) as GameObject[];
         var k = 0;
         for (k = 0; k < allSpawners.Length; k++)
         {

@@ -129,7 +129,6 @@ public class SpawnerWave : ScriptableObject
 	
 	public virtual void ManageSpawn ()
 	{
-		bool	myBool = true;
 		if(spawnType == spawnTypes.timed)
 		{
 			if(!(nextSpawnTime > Time.time))
@@ -157,7 +156,7 @@ public class SpawnerWave : ScriptableObject
 		{
 			// Waits for singleSpawnerKilled to be set from outside. Clearing it after a spawn
 			// makes the next spawn wait for another kill.
-			if(singleSpawnerKilled == myBool)
+			if(singleSpawnerKilled)
 			{
 				if(!(nextSpawnTime > Time.time))
 				{

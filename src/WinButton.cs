@@ -9,7 +9,7 @@ public class WinButton : MonoBehaviour
     public virtual void Awake()
     {
         GameObject cont;
-        cont = (GameObject)GameObject.FindWithTag("SpawnController");
+        cont = GameObject.FindWithTag("SpawnController");
         spawnController = cont.GetComponent(typeof(SpawnController)) as SpawnController;
     }
 
